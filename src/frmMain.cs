@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.Drawing;
 using System.Windows.Forms;
 
@@ -631,13 +632,16 @@ namespace BubbleBreaker
             frmColors f = new frmColors();            
             if (f.ShowDialog(this) == DialogResult.OK)
             {
+                // Each bubble is recoloured once, so a colour given to a later slot is not
+                // recoloured again by that slot's pass.
+                HashSet<Bubble> Recoloured = new HashSet<Bubble>();
                 for (int x = 0; x < 5; x++)
                 {
                     foreach (Bubble B in Bubbles)
                     {
                         // Colours are matched by ARGB because Color equality also compares names,
                         // so a named colour would not equal the same value from FromArgb.
-                        if (B.color.ToArgb() == ColorsArray[x].ToArgb()) { B.color = f.Bubbles[x].color; }
+                        if (!Recoloured.Contains(B) && B.color.ToArgb() == ColorsArray[x].ToArgb()) { B.color = f.Bubbles[x].color; Recoloured.Add(B); }
                     }
                     ColorsArray[x] = f.Bubbles[x].color;
                     BubbleData.SaveSetting("Color" + x.ToString(), ColorsArray[x].ToArgb());

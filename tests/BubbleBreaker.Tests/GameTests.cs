@@ -314,21 +314,25 @@ namespace BubbleBreaker.Tests
             Assert.Equal(before, Board());
             Assert.Equal(Color.Red.ToArgb(), BubbleData.GetSetting("Color2"));
 
+            // Red becomes orange, and the first two colours swap places.
             int orange = Color.FromArgb(255, 128, 0).ToArgb();
+            int[] palette = { DefaultPalette[1], DefaultPalette[0], orange, DefaultPalette[3], DefaultPalette[4] };
             Answer("Change Bubble Colors", f =>
             {
-                ((frmColors)f).Bubbles[2].color = Color.FromArgb(orange);
+                for (int x = 0; x < 3; x++)
+                {
+                    ((frmColors)f).Bubbles[x].color = Color.FromArgb(palette[x]);
+                }
                 f.AcceptButton.PerformClick();
             });
             Menu("mnuChange");
             int[,] after = Board();
             foreach (int i in Enumerable.Range(0, 120))
             {
-                Assert.Equal(before[i / 15, i % 15] == Color.Red.ToArgb() ? orange : before[i / 15, i % 15], after[i / 15, i % 15]);
+                Assert.Equal(palette[Array.IndexOf(DefaultPalette, before[i / 15, i % 15])], after[i / 15, i % 15]);
             }
             Assert.Equal(orange, BubbleData.GetSetting("Color2"));
             Menu("mnuNew");
-            int[] palette = DefaultPalette.Select(c => c == Color.Red.ToArgb() ? orange : c).ToArray();
             AssertFullBoard(palette);
             form.Close();
             Assert.Equal(orange, SavedSetting("Color2"));
