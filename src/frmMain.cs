@@ -685,9 +685,10 @@ namespace BubbleBreaker
             CopyBubbles(UndoBubbles, Bubbles);
             Score = UndoScore;
             ArrowBubble = UndoArrowBubble;
-            // Restores the selection, including the copied Hover and Blink flags, so clicking the
-            // same bubble breaks that group again.
+            // Restores the selection with its copied Hover flag, and finds its group and count
+            // again, so clicking the same bubble breaks that group again for the same score.
             CurrentBubble = ArrowBubble;
+            FindLinks();
             MBRK = UndoMBRK;
             mnuUndo.Enabled = false;
             statScore.Text = "Score: " + Score.ToString(@"#,###,##0");

@@ -248,12 +248,16 @@ namespace BubbleBreaker.Tests
             Click(7, 5);
             Click(7, 5);
             Assert.Equal(92, Get<int>("Score"));
+            // Another selection before Undo: the restored one still breaks for its own score.
+            Click(1, 13);
             Menu("mnuUndo");
             Assert.Equal(before, Board());
             Assert.Equal(2, Get<int>("Score"));
             Assert.Equal(2, Get<int>("MBRK"));
             Assert.Equal("Score: 2", Status("statScore"));
             Assert.False(Get<ToolStripMenuItem>("mnuUndo").Enabled);
+            Click(7, 5);
+            Assert.Equal(92, Get<int>("Score"));
         }
 
         [Fact]
