@@ -221,7 +221,7 @@ namespace BubbleBreaker
             Point Yeah = new Point();
                 oGA.Clear(Color.DarkGray);                
                 oGA.FillRectangle(Brushes.White, new Rectangle(BubbleSize - 3, BubbleSize - 3, (BubbleSize) * 15 + 3, (BubbleSize) * 8 + 3));
-                oGA.DrawRectangle(new Pen(Brushes.Black, 3), new Rectangle(BubbleSize - 3, BubbleSize - 3, (BubbleSize) * 15 + 3, (BubbleSize) * 8 + 3));
+                using (Pen BorderPen = new Pen(Brushes.Black, 3)) { oGA.DrawRectangle(BorderPen, new Rectangle(BubbleSize - 3, BubbleSize - 3, (BubbleSize) * 15 + 3, (BubbleSize) * 8 + 3)); }
                 
                 for (int x = 0; x < 8; x++)
                 {
