@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Drawing;
+using System.Linq;
 using System.Windows.Forms;
 
 namespace BubbleBreaker
@@ -632,12 +633,12 @@ namespace BubbleBreaker
             frmColors f = new frmColors();            
             if (f.ShowDialog(this) == DialogResult.OK)
             {
-                // Each bubble is recoloured once, so a colour given to a later slot is not
-                // recoloured again by that slot's pass.
+                // The board and the board that Undo brings back are recoloured, each bubble once, so
+                // a colour given to a later slot is not recoloured again by that slot's pass.
                 HashSet<Bubble> Recoloured = new HashSet<Bubble>();
                 for (int x = 0; x < 5; x++)
                 {
-                    foreach (Bubble B in Bubbles)
+                    foreach (Bubble B in Bubbles.Cast<Bubble>().Concat(UndoBubbles.Cast<Bubble>()))
                     {
                         // Colours are matched by ARGB because Color equality also compares names,
                         // so a named colour would not equal the same value from FromArgb.

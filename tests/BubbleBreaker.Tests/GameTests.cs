@@ -86,6 +86,20 @@ namespace BubbleBreaker.Tests
             Paint((r, c) => c == 5 || (c == 6 && r > 5) ? K : c > 12 && (r == 0 || r == 7) ? G : (Color?)null);
         }
 
+        // Picks these colours for the first palette bubbles in Change Bubble Colors and presses OK.
+        void ChangePalette(int[] palette)
+        {
+            Answer("Change Bubble Colors", f =>
+            {
+                for (int x = 0; x < palette.Length; x++)
+                {
+                    ((frmColors)f).Bubbles[x].color = Color.FromArgb(palette[x]);
+                }
+                f.AcceptButton.PerformClick();
+            });
+            Menu("mnuChange");
+        }
+
         int[,] Board()
         {
             int[,] b = new int[8, 15];
@@ -258,6 +272,11 @@ namespace BubbleBreaker.Tests
             Assert.False(Get<ToolStripMenuItem>("mnuUndo").Enabled);
             Click(7, 5);
             Assert.Equal(92, Get<int>("Score"));
+            // The board that Undo brings back takes a palette change made after the break.
+            int[] swapped = { DefaultPalette[1], DefaultPalette[0] };
+            ChangePalette(swapped);
+            Menu("mnuUndo");
+            Assert.Equal(before.Cast<int>().Select(c => c == swapped[0] ? swapped[1] : c == swapped[1] ? swapped[0] : c), Board().Cast<int>());
         }
 
         [Fact]
@@ -321,15 +340,7 @@ namespace BubbleBreaker.Tests
             // Red becomes orange, and the first two colours swap places.
             int orange = Color.FromArgb(255, 128, 0).ToArgb();
             int[] palette = { DefaultPalette[1], DefaultPalette[0], orange, DefaultPalette[3], DefaultPalette[4] };
-            Answer("Change Bubble Colors", f =>
-            {
-                for (int x = 0; x < 3; x++)
-                {
-                    ((frmColors)f).Bubbles[x].color = Color.FromArgb(palette[x]);
-                }
-                f.AcceptButton.PerformClick();
-            });
-            Menu("mnuChange");
+            ChangePalette(palette);
             int[,] after = Board();
             foreach (int i in Enumerable.Range(0, 120))
             {
