@@ -219,7 +219,7 @@ namespace BubbleBreaker
         }
         private void DrawBubbles() 
         {
-            Point Yeah = new Point();
+            Point BubbleLocation = new Point();
                 oGA.Clear(Color.DarkGray);                
                 oGA.FillRectangle(Brushes.White, new Rectangle(BubbleSize - 3, BubbleSize - 3, (BubbleSize) * 15 + 3, (BubbleSize) * 8 + 3));
                 using (Pen BorderPen = new Pen(Brushes.Black, 3)) { oGA.DrawRectangle(BorderPen, new Rectangle(BubbleSize - 3, BubbleSize - 3, (BubbleSize) * 15 + 3, (BubbleSize) * 8 + 3)); }
@@ -228,9 +228,9 @@ namespace BubbleBreaker
                 {
                     for (int y = 0; y < 15; y++)
                     {
-                        Yeah.Y = (BubbleSize * (x + 1));
-                        Yeah.X = (BubbleSize * (y + 1));
-                        Bubbles[x, y].Draw(Yeah, oGA);
+                        BubbleLocation.Y = (BubbleSize * (x + 1));
+                        BubbleLocation.X = (BubbleSize * (y + 1));
+                        Bubbles[x, y].Draw(BubbleLocation, oGA);
                     }
                 }
                 GA.DrawImage(BM, 0, 0);
@@ -241,10 +241,10 @@ namespace BubbleBreaker
             // Blink doubles as the flood fill's visited flag, so it is cleared on every bubble
             // first.
             LinkCount = 1; //Count current bubble            
-            foreach (Bubble YeaH in Bubbles)
+            foreach (Bubble CurBub in Bubbles)
             {
-                YeaH.Blink = false;
-                YeaH.Border = NoBorder;
+                CurBub.Blink = false;
+                CurBub.Border = NoBorder;
             }
             Bubbles[CurrentBubble.X, CurrentBubble.Y].Blink = true;
             FindLinks2(CurrentBubble.X, CurrentBubble.Y, Bubbles[CurrentBubble.X, CurrentBubble.Y]);
@@ -656,10 +656,10 @@ namespace BubbleBreaker
             if (GA == null) { return; }
             // Returns until a bubble is selected.
             if (Bubbles[ArrowBubble.X, ArrowBubble.Y].Hover == false) { return; }
-            Point Yeah = new Point();
-            Yeah.Y = (BubbleSize * (ArrowBubble.X + 1));
-            Yeah.X = (BubbleSize * (ArrowBubble.Y + 1));
-            Bubbles[ArrowBubble.X, ArrowBubble.Y].Draw(Yeah, oGA);
+            Point BubbleLocation = new Point();
+            BubbleLocation.Y = (BubbleSize * (ArrowBubble.X + 1));
+            BubbleLocation.X = (BubbleSize * (ArrowBubble.Y + 1));
+            Bubbles[ArrowBubble.X, ArrowBubble.Y].Draw(BubbleLocation, oGA);
             GA.DrawImage(BM, 0, 0);         
         }
         private void CopyBubbles(Bubble[,] Src,Bubble[,]Dest)
