@@ -74,7 +74,7 @@ namespace BubbleBreaker
             for (var x = 0; x < 5; x++)
             {
                 ColorsArray[x] = Color.FromArgb(BubbleData.GetSetting("Color" + x.ToString()));
-            };
+            }
             // The grid has to exist before ChangeBubbleSize and NewGame, because both walk it.
             Bubbles = new Bubble[8, 15];
             UndoBubbles = new Bubble[8, 15];
@@ -137,7 +137,7 @@ namespace BubbleBreaker
                     // CalcScore(n) = n*(n-1). For example, a group of 5 scores 20 and a pair
                     // scores 2.
                     Score = Score + CalcScore(LinkCount);
-                    if (CalcScore(LinkCount) > MBRK) { MBRK = CalcScore(LinkCount); };
+                    if (CalcScore(LinkCount) > MBRK) { MBRK = CalcScore(LinkCount); }
                     statScore.Text = "Score: " + Score.ToString(@"#,###,##0");
                     statLink.Text = "";
                     KillBubbles();
@@ -145,7 +145,7 @@ namespace BubbleBreaker
                     {//if no more possible chanins then end game                        
                         Breaking = true; 
                         EndGame();
-                    };
+                    }
                     statLink.Text = "Selected: 0";
                 }
             }
@@ -170,7 +170,7 @@ namespace BubbleBreaker
                     else 
                     {
                         statLink.Text = "Selected: 1";
-                    };
+                    }
                }                
         }
         protected override void OnPaintBackground(PaintEventArgs e)
@@ -383,7 +383,7 @@ namespace BubbleBreaker
                 ShiftPrep();
                 Pause(150);
                 DrawBubbles();         
-                if (GameMode == 3 || GameMode == 4){ShiftRight();};            
+                if (GameMode == 3 || GameMode == 4){ShiftRight();}            
                 if (GameMode == 4 || GameMode == 2)
                 {
                     if (GameMode == 4) { ShiftRight(); }
@@ -405,7 +405,7 @@ namespace BubbleBreaker
                         if (GameMode == 2) { ColumnScan(); }
                     }
                 }                
-                if (GameMode == 1) { ColumnScan(); };                              
+                if (GameMode == 1) { ColumnScan(); }                              
                 // Clears the selection, since the cells have moved.
                 CurrentBubble.X = 30;
                 DrawBubbles();
@@ -443,10 +443,10 @@ namespace BubbleBreaker
         private void SwitchGameMode(int newGameMode)
         {
             GameModeTemp = newGameMode;
-            mnuStandard.Checked = GameModeTemp == 1 ? true : false;
-            mnuContinuous.Checked = GameModeTemp == 2 ? true : false;
-            mnuShifter.Checked = GameModeTemp == 3 ? true : false;
-            mnuMegaShifter.Checked = GameModeTemp == 4 ? true : false;
+            mnuStandard.Checked = GameModeTemp == 1;
+            mnuContinuous.Checked = GameModeTemp == 2;
+            mnuShifter.Checked = GameModeTemp == 3;
+            mnuMegaShifter.Checked = GameModeTemp == 4;
         }
         private void EndGame() 
         {
